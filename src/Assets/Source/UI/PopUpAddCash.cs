@@ -1,4 +1,5 @@
 using Assets.Source.UI.Base;
+using Assets.Source.UI.Components;
 using Assets.Source.DataControl.Profile;
 
 using UnityEngine;
@@ -41,6 +42,7 @@ namespace Assets.Source.UI
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
+                CancelButton.closePopUp(gameObject);
             }
         }
     }

@@ -308,20 +308,19 @@ namespace Assets.Source.DataControl.GameData
         public BaseTile getTile()
         {
             // Picks a tile prefab from the array for the current worldType. The int overload of
-            // Random.Range excludes its upper bound, so indexes run from 0 to Length-2. For
-            // example, Length 4 yields 0, 1 or 2, and Length 1 yields 0.
+            // Random.Range excludes its upper bound, so indexes run from 0 to Length-1.
             switch (worldType)
             {
                 case WORLD_TYPE.WORLD_DELHI:
-                    return tilesWorld_DELHI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_DELHI_Prefabs.Length - 1)];
+                    return tilesWorld_DELHI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_DELHI_Prefabs.Length)];
                 case WORLD_TYPE.WORLD_MUMBAI:
-                    return tilesWorld_MUMBAI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_MUMBAI_Prefabs.Length - 1)];
+                    return tilesWorld_MUMBAI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_MUMBAI_Prefabs.Length)];
                 case WORLD_TYPE.WORLD_BANGALORE:
-                    return tilesWorld_BANGALORE_Prefabs[UnityEngine.Random.Range(0, tilesWorld_BANGALORE_Prefabs.Length - 1)];
+                    return tilesWorld_BANGALORE_Prefabs[UnityEngine.Random.Range(0, tilesWorld_BANGALORE_Prefabs.Length)];
                 case WORLD_TYPE.WORLD_CHENNAI:
-                    return tilesWorld_CHENNAI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_CHENNAI_Prefabs.Length - 1)];
+                    return tilesWorld_CHENNAI_Prefabs[UnityEngine.Random.Range(0, tilesWorld_CHENNAI_Prefabs.Length)];
                 case WORLD_TYPE.WORLD_KOLKATA:
-                    return tilesWorld_KOLKATA_Prefabs[UnityEngine.Random.Range(0, tilesWorld_KOLKATA_Prefabs.Length - 1)];
+                    return tilesWorld_KOLKATA_Prefabs[UnityEngine.Random.Range(0, tilesWorld_KOLKATA_Prefabs.Length)];
             }
             // Reached only when worldType holds a value outside the five named cities, such as an
             // integer cast. Callers then get null.
