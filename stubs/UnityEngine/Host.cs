@@ -235,9 +235,15 @@ namespace UnityEngine
 				return;
 			deactivate(go);
 			foreach (GameObject inner in tree(go).ToList())
+			{
 				foreach (Component c in inner.components.ToList())
+				{
 					if (c.awoken)
 						send(c, "OnDestroy");
+					c.destroyed = true;
+				}
+				inner.destroyed = true;
+			}
 			if (go.transform.parent != null)
 				go.transform.parent.children.Remove(go.transform);
 			roots.Remove(go);

@@ -10,7 +10,34 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		internal bool destroyed;
+
 		public string name { get; set; }
+
+		/// <summary>
+		/// As in the engine, a destroyed object equals null.
+		/// </summary>
+		public static bool operator ==(Object x, Object y)
+		{
+			bool xNull = (object)x == null || x.destroyed;
+			bool yNull = (object)y == null || y.destroyed;
+			return xNull || yNull ? xNull && yNull : ReferenceEquals(x, y);
+		}
+
+		public static bool operator !=(Object x, Object y)
+		{
+			return !(x == y);
+		}
+
+		public override bool Equals(object other)
+		{
+			return base.Equals(other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
 
 		/// <summary>
 		/// Clones a GameObject tree; references inside the tree point into the clone.
