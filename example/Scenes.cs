@@ -34,7 +34,7 @@ namespace Example
     /// Plays the engine's part: the data container assets and prefabs, made once, and the scenes
     /// that the game loads by name, built from the game's classes with the values a scene holds.
     /// </summary>
-    static class Scenes
+    public static class Scenes
     {
         static BaseDataContainer[] containers;
 

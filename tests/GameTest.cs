@@ -9,15 +9,18 @@ using Assets.Source.DataControl.Master;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.SettingsData;
 using Assets.Source.DataControl.UI;
+using Example;
 using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
     /// <summary>
-    /// Each test starts on an empty engine stand-in with its own saved-data folder and fresh
-    /// data containers, which a DataMaster publishes as in every scene of the game.
+    /// Each test starts on an empty engine stand-in with its own saved-data folder. Scenes are the
+    /// example's, as the game is played; unit tests make their own containers.
     /// </summary>
     public abstract class GameTest
     {
@@ -33,43 +36,67 @@ namespace Tests
             Host.reset();
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            AudioClip clip = new AudioClip("clip", 1f);
-            audio.menuMusicClips = audio.raceMusicClips = audio.crashSounds = new[] { clip };
-            audio.purchaseSound = new AudioClip("purchase", 1f);
-            game.gearsRatios = new[] { 130f, 325f, 520f, 780f };
+            GameServicesHelper.signedIn = false;
+            Scenes.register();
         }
 
-        /// <summary>A scene object with a DataMaster over the given containers.</summary>
-        protected GameObject dataMaster(params BaseDataContainer[] containers)
+        /// <summary>Loads one of the game's scenes and runs its first frame.</summary>
+        protected static void scene(string name)
         {
-            if (containers.Length == 0)
-                containers = new BaseDataContainer[] { game, prefs, profile, settings, audio, ui };
-            return build("DataMaster", (DataMaster d) => d.dataContainers = containers);
+            Host.loadScene(name);
+            Host.runFrame();
         }
 
-        /// <summary>
-        /// A scene object with the component, whose fields are set before its Awake.
-        /// </summary>
-        protected GameObject build<T>(string name, Action<T> setUp = null, GameObject parent = null) where T : Component
+        /// <summary>A scene object with a DataMaster over the test's containers.</summary>
+        protected GameObject dataMaster()
         {
             GameObject go = null;
             Host.build(() =>
             {
-                go = new GameObject(name);
-                if (parent != null)
-                    go.transform.SetParent(parent.transform, false);
-                T component = go.AddComponent<T>();
-                if (setUp != null)
-                    setUp(component);
+                go = new GameObject("DataMaster");
+                go.AddComponent<DataMaster>().dataContainers = new BaseDataContainer[] { game, prefs, profile, settings, audio, ui };
             });
             return go;
         }
 
-        protected static T child<T>(GameObject parent, string name) where T : Component
+        /// <summary>Any object of the scene by name, active or not.</summary>
+        protected static GameObject obj(string name)
         {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
+            return Host.sceneRoots.SelectMany(all).FirstOrDefault(go => go.name == name);
+        }
+
+        static System.Collections.Generic.IEnumerable<GameObject> all(GameObject go)
+        {
+            yield return go;
+            for (int i = 0; i < go.transform.childCount; i++)
+                foreach (GameObject inner in all(go.transform.GetChild(i).gameObject))
+                    yield return inner;
+        }
+
+        protected static string text(string name)
+        {
+            return obj(name).GetComponent<Text>().text;
+        }
+
+        protected static bool active(string name)
+        {
+            GameObject go = obj(name);
+            return go != null && go.activeInHierarchy;
+        }
+
+        /// <summary>Taps an active button and runs a frame.</summary>
+        protected static void tap(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            Assert.True(go != null, "no active button " + name);
+            go.GetComponent<Button>().onClick.Invoke();
+            Host.runFrame();
+        }
+
+        protected static void escape()
+        {
+            Host.pressKey(KeyCode.Escape);
+            Host.runFrame();
         }
 
         protected static bool printed(string line)
@@ -77,10 +104,9 @@ namespace Tests
             return Host.printed.Any(p => p.Contains(line));
         }
 
-        protected static void press(KeyCode key)
+        protected static int count(string line)
         {
-            Host.pressKey(key);
-            Host.runFrame();
+            return Host.printed.Count(p => p.Contains(line));
         }
     }
 }

@@ -44,7 +44,8 @@ public static class GAHelper
 
 public static class GameServicesHelper
 {
-	static bool signedIn;
+	/// <summary>Whether the player is signed in; a sign-in request signs in.</summary>
+	public static bool signedIn;
 
 	public static bool isAuthenticated()
 	{
