@@ -153,6 +153,7 @@ namespace Tests
             tap("Cancel");
             Assert.Null(GameObject.Find("PopUpAddCashPanel"));
             tap("BuyCar");
+            Assert.NotNull(GameObject.Find("PopUpAddCashPanel"));
             escape();
             Assert.Null(GameObject.Find("PopUpAddCashPanel"));
             Assert.True(active("GaragePanel"));
@@ -195,6 +196,7 @@ namespace Tests
             Assert.True(active("GameTypePanel"));
             escape();
             Assert.True(active("LocationPanel"));
+            Assert.False(active("GameTypePanel"));
             escape();
             Host.runFrame();
             Assert.Equal("loadingMenu", Host.sceneName);

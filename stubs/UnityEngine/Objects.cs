@@ -179,7 +179,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		internal Vector3 eulerAngles;
@@ -193,11 +193,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.GetEnumerator();
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
