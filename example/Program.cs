@@ -57,6 +57,8 @@ namespace Example
                 run(words);
             }
             Host.reset();
+            // The engine writes PlayerPrefs when the application quits.
+            PlayerPrefs.Save();
             return 0;
         }
 

@@ -112,6 +112,9 @@ namespace Tests
 
             Host.pauseApplication(false);
             Assert.Equal(0f, Time.timeScale);
+            tap("Resume");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(active("PauseMenuPanel"));
 
             RaceMaster.instance.crash();
             Host.pauseApplication(true);

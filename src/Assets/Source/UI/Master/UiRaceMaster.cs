@@ -283,6 +283,7 @@ namespace Assets.Source.UI.Master
            
             if (pauseStatus)
             {
+                _isPaused = true;
                 SettingsDataContainer.instance.soundEffectsVolume = 0;
                 Debug.Log("Game Pausd " + pauseStatus);
                 pauseMenuPanel.SetActive(pauseStatus);
