@@ -97,7 +97,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> request;
-		public readonly string url;
+		readonly string url;
 
 		public WWW(string url)
 		{
