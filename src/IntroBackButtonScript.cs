@@ -21,7 +21,6 @@ public class IntroBackButtonScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		MoPub.showBanner(false);
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			
 			//closes the setting panel if it is open
@@ -31,6 +30,7 @@ public class IntroBackButtonScript : MonoBehaviour
 			else {
 					MoPub.showBanner(true);
 				EtceteraAndroid.showAlert ("Quit", "ARE YOU SURE YOU WANT TO EXIT?", "Yes", "No");
+				EtceteraAndroidManager.alertButtonClickedEvent -= QuitButton;
 				EtceteraAndroidManager.alertButtonClickedEvent += QuitButton;
 				
 			}
@@ -45,6 +45,15 @@ public class IntroBackButtonScript : MonoBehaviour
 		{
 			Application.Quit();
 		}
+		else
+		{
+			MoPub.showBanner(false);
+		}
+	}
+
+	void OnDestroy ()
+	{
+		EtceteraAndroidManager.alertButtonClickedEvent -= QuitButton;
 	}
 
 	public void Exit()

@@ -56,16 +56,16 @@ namespace Tests
         }
 
         [Fact]
-        public void anUnreadableProfileIsWrittenAnewFromMemoryAndMemoryIsReset()
+        public void anUnreadableProfileIsNeitherResetNorSavedOver()
         {
             PlayerPrefs.SetString("run0", "check");
             File.WriteAllText(profileFile, "not a profile");
             profile.userCash = 300;
 
-            dataMaster();
+            Object.DestroyImmediate(dataMaster());
 
-            Assert.Equal(0, profile.userCash);
-            Assert.Equal(300, DataSerializer.ReadFromBinaryFile<ProfileDataObject>(profileFile).cash);
+            Assert.Equal(300, profile.userCash);
+            Assert.Equal("not a profile", File.ReadAllText(profileFile));
         }
 
         [Fact]

@@ -127,7 +127,7 @@ namespace Assets.Source.UI
 			string url = "https://scores.example/scores/irlsubmit.php?action=write";
 
 			// Score
-			string score = RaceMaster.instance.DistanceTraveled.ToString("0.00");
+			string score = RaceMaster.instance.DistanceTraveled.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 			url += "&score="+score;
 			string worldParameter = string.Empty;  
 			_isRaceFinished = false;

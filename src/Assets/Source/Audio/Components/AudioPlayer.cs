@@ -113,7 +113,7 @@ namespace Assets.Source.Audio.Components
 				{
 					if(IsCurrentlyPlaying == false)
 					{
-						IsCurrentlyPlaying = true;
+						_isCurrentlyPlaying = true;
 						audioSource.Play();
 					}
 					
@@ -124,7 +124,7 @@ namespace Assets.Source.Audio.Components
 				{
 						if(IsCurrentlyPlaying == true)
 						{
-							IsCurrentlyPlaying = false;
+							_isCurrentlyPlaying = false;
 						
 						    audioSource.Pause();
 						}

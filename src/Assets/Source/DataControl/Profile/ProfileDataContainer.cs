@@ -33,6 +33,11 @@ namespace Assets.Source.DataControl.Profile
         public float highestScoreTwoWays = 0f;
 
         /// <summary>
+        /// Set once the profile file is read or created: a file that was never read is not saved over
+        /// </summary>
+        private bool isLoaded;
+
+        /// <summary>
         /// Get money accessor
         /// </summary>
         /// <returns>Amount of money</returns>
@@ -99,7 +104,10 @@ namespace Assets.Source.DataControl.Profile
         public override void saveContainer()
         {
             // Writes a snapshot of the current values to ProfileData.dat under persistentDataPath,
-            // replacing the existing file.
+            // replacing the existing file, once that file was read or created.
+            if (!isLoaded)
+                return;
+
             ProfileDataObject d = new ProfileDataObject(userCash, highestScoreOneWay, highestScoreTwoWays);
 
             string fileName = "ProfileData.dat";
@@ -117,8 +125,8 @@ namespace Assets.Source.DataControl.Profile
         /// </summary>
         public override void loadContainer()
         {
-            // Any failure, such as a missing file on first launch or unreadable data, falls
-            // through to createContainerData.
+            // A missing file, as on first launch, falls through to createContainerData. A file
+            // that can't be read is left as it is, and so are the values in memory.
             try
             {
                 string fileName = "ProfileData.dat";
@@ -132,13 +140,16 @@ namespace Assets.Source.DataControl.Profile
                 userCash = d.cash;
                 highestScoreOneWay = d.highestScoreOneWay;
                 highestScoreTwoWays = d.highestScoreTwoWays;
+                isLoaded = true;
                 Debug.Log("<color=orange>[Load report] loaded <b>profile</b> data</color>\npath: " + fullName);
             }
-            catch (System.Exception)
+            catch (System.IO.FileNotFoundException)
             {
-                // Writes the current in-memory values to disk before they are reset, so the file
-                // and memory can differ until the next save.
                 createContainerData();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError("[Load report] could not read <b>profile</b> data: " + e.Message);
             }
         }
 
@@ -147,6 +158,8 @@ namespace Assets.Source.DataControl.Profile
         /// </summary>
         public override void createContainerData()
         {
+            resetContainer();
+
             ProfileDataObject d = new ProfileDataObject(userCash, highestScoreOneWay, highestScoreTwoWays);
 
             string fileName = "ProfileData.dat";
@@ -157,10 +170,7 @@ namespace Assets.Source.DataControl.Profile
 
             DataSerializer.WriteToBinaryFile<ProfileDataObject>(fullName, d, false);
             Debug.Log("<color=red>[Create report] created <b>profile</b> data</color>\npath: " + fullName);
-
-            // Runs after the write, so memory ends at zero while the file keeps the values from
-            // before the reset.
-            resetContainer();
+            isLoaded = true;
         }
 
         /// <summary>

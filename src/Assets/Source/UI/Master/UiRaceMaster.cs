@@ -275,8 +275,8 @@ namespace Assets.Source.UI.Master
 
         /// <summary>
         /// Going to the background always shows the pause menu and stops time. On return, time
-        /// restarts only if no race is running, so a live race stays paused until the player
-        /// resumes.
+        /// and sound effects restart only if no race is running, so a live race stays paused
+        /// until the player resumes.
         /// </summary>
         void OnApplicationPause(bool pauseStatus)
         {
@@ -295,8 +295,8 @@ namespace Assets.Source.UI.Master
                 if (!RaceMaster.instance.IsGameOn)
                 {
                     Time.timeScale = 1;
+                    SettingsDataContainer.instance.soundEffectsVolume = PlayerPrefs.GetFloat("soundEffectsVolume", 0);
                 }
-                SettingsDataContainer.instance.soundEffectsVolume = PlayerPrefs.GetFloat("soundEffectsVolume", 0);
             }
         }
     }
