@@ -14,10 +14,10 @@ namespace Assets.Source.Containers
 		public void Awake()
 		{
 			singleton();
-			intialize();
+			initialize();
 		}
 
-		private void intialize()
+		private void initialize()
 		{
 			if(triggersContainer == null)
 				Debug.LogError("Triggers container is null");

@@ -49,7 +49,7 @@ namespace Assets.Source.UI.Master
 
         public void Awake()
         {
-            initializeObejcts();
+            initializeObjects();
         }
 
         // Use this for initialization
@@ -60,7 +60,7 @@ namespace Assets.Source.UI.Master
         }
 
         // Use this for initial setup
-        void initializeObejcts()
+        void initializeObjects()
         {
             //If there are no panels, log an error
             if(panels.Count == 0)
