@@ -63,7 +63,7 @@ public class AlsoPlay : MonoBehaviour
 						WWW imageURL = new WWW (one ["image_url"].ToString());
 						yield return imageURL;
 						
-						promo_1.texture = (Texture)imageURL.texture;
+						promo_1.texture = imageURL.texture;
 						clickURL_1 = one["click_url"].ToString();
 					}
 
@@ -79,7 +79,7 @@ public class AlsoPlay : MonoBehaviour
 						WWW imageURL = new WWW (two ["image_url"].ToString());
 						yield return imageURL;
 						
-						promo_2.texture = (Texture)imageURL.texture;
+						promo_2.texture = imageURL.texture;
 						clickURL_2 = two["click_url"].ToString();
 					}
 
@@ -95,7 +95,7 @@ public class AlsoPlay : MonoBehaviour
 						WWW imageURL = new WWW (three ["image_url"].ToString());
 						yield return imageURL;
 						
-						promo_3.texture = (Texture)imageURL.texture;
+						promo_3.texture = imageURL.texture;
 						clickURL_3 = three["click_url"].ToString();
 					}
 
@@ -111,7 +111,7 @@ public class AlsoPlay : MonoBehaviour
 						WWW imageURL = new WWW (four ["image_url"].ToString());
 						yield return imageURL;
 						
-						promo_4.texture = (Texture)imageURL.texture;
+						promo_4.texture = imageURL.texture;
 						clickURL_4 = four["click_url"].ToString();
 					}
 

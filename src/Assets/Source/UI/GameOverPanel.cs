@@ -66,25 +66,23 @@ namespace Assets.Source.UI
             Debug.Log("UpdateLevelOverAchievements");
             string achievementNameToUnLock = string.Empty;
 
-            int _city = (int)GameDataContainer.instance.worldType;
-
             if (RaceMaster.instance.DistanceTraveled >= GameConstants.ACHIEVEMENT_UNLOCK_CITY)
             {
-                switch (_city)
+                switch (GameDataContainer.instance.worldType)
                 {
-                    case (int)GameDataContainer.WORLD_TYPE.WORLD_BANGALORE:
+                    case GameDataContainer.WORLD_TYPE.WORLD_BANGALORE:
                         achievementNameToUnLock = AchievementsManager.ACHIEVEMENT_GAMEOVER_BENGALURU_KING;
                         break;
-                    case (int)GameDataContainer.WORLD_TYPE.WORLD_CHENNAI:
+                    case GameDataContainer.WORLD_TYPE.WORLD_CHENNAI:
                         achievementNameToUnLock = AchievementsManager.ACHIEVEMENT_GAMEOVER_CHENNAI_KING;
                         break;
-                    case (int)GameDataContainer.WORLD_TYPE.WORLD_DELHI:
+                    case GameDataContainer.WORLD_TYPE.WORLD_DELHI:
                         achievementNameToUnLock = AchievementsManager.ACHIEVEMENT_GAMEOVER_DELHI_KING;
                         break;
-                    case (int)GameDataContainer.WORLD_TYPE.WORLD_KOLKATA:
+                    case GameDataContainer.WORLD_TYPE.WORLD_KOLKATA:
                         achievementNameToUnLock = AchievementsManager.ACHIEVEMENT_GAMEOVER_KOLKATTA_KING;
                         break;
-                    case (int)GameDataContainer.WORLD_TYPE.WORLD_MUMBAI:
+                    case GameDataContainer.WORLD_TYPE.WORLD_MUMBAI:
                         achievementNameToUnLock = AchievementsManager.ACHIEVEMENT_GAMEOVER_MUMBAI_KING;
                         break;
                     default:

@@ -135,9 +135,9 @@ namespace Assets.Source.UI.Master
                 // Every AddCashPanel in the list is enabled, not only the first one found.
                 if (panels[i] is AddCashPanel)
                 {
-                    if (!(panels[i] as AddCashPanel).gameObject.activeSelf)
+                    if (!panels[i].gameObject.activeSelf)
                     {
-                        (panels[i] as AddCashPanel).gameObject.SetActive(true);
+                        panels[i].gameObject.SetActive(true);
                     }
                 }
             }
