@@ -56,8 +56,7 @@ public class AlsoPlay : MonoBehaviour
 
 					if (one != null) {
 						
-						string campaignName = one ["campaign"].ToString();
-						GameConstants.ALSO_PLAY_PROMO_1 = campaignName;
+						GameConstants.ALSO_PLAY_PROMO_1 = one ["campaign"].ToString();
 						
 						
 						WWW imageURL = new WWW (one ["image_url"].ToString());
@@ -72,8 +71,7 @@ public class AlsoPlay : MonoBehaviour
 					
 					if (two != null) {
 						
-						string campaignName = two ["campaign"].ToString();
-						GameConstants.ALSO_PLAY_PROMO_2 = campaignName;
+						GameConstants.ALSO_PLAY_PROMO_2 = two ["campaign"].ToString();
 						
 						
 						WWW imageURL = new WWW (two ["image_url"].ToString());
@@ -88,8 +86,7 @@ public class AlsoPlay : MonoBehaviour
 					
 					if (three != null) {
 						
-						string campaignName = three ["campaign"].ToString();
-						GameConstants.ALSO_PLAY_PROMO_3 = campaignName;
+						GameConstants.ALSO_PLAY_PROMO_3 = three ["campaign"].ToString();
 						
 						
 						WWW imageURL = new WWW (three ["image_url"].ToString());
@@ -104,8 +101,7 @@ public class AlsoPlay : MonoBehaviour
 					
 					if (four != null) {
 						
-						string campaignName = four ["campaign"].ToString();
-						GameConstants.ALSO_PLAY_PROMO_4 = campaignName;
+						GameConstants.ALSO_PLAY_PROMO_4 = four ["campaign"].ToString();
 						
 						
 						WWW imageURL = new WWW (four ["image_url"].ToString());

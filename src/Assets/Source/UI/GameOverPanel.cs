@@ -221,8 +221,7 @@ namespace Assets.Source.UI
 			}
 
             
-            string finalScore = RaceMaster.instance.DistanceTraveled.ToString("0.00") + " KM";
-            totalScoreText.text = finalScore;
+            totalScoreText.text = RaceMaster.instance.DistanceTraveled.ToString("0.00") + " KM";
             totalDistanceText.text = RaceMaster.instance.DistanceTraveled.ToString();
             closeOvertakesCount.text = RaceMaster.instance.CloseOvertakes.ToString();
             keepAboveText.text = RaceMaster.instance.HighSpeedTime.ToString();

@@ -48,8 +48,7 @@ namespace Assets.Source.UI
 
             if (CoinMultiplierText.text != GameConstants.TwoWayMultiplyer.ToString())
             {
-				string multi = (GameConstants.TwoWayMultiplyer / GameConstants.OneWayMultiplyer).ToString()+"X";
-				CoinMultiplierText.text = multi;
+				CoinMultiplierText.text = (GameConstants.TwoWayMultiplyer / GameConstants.OneWayMultiplyer).ToString()+"X";
 
             }
         }
