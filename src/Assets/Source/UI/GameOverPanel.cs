@@ -129,9 +129,9 @@ namespace Assets.Source.UI
 			url += "&score="+score;
 			string worldParameter = string.Empty;  
 			_isRaceFinished = false;
-			float intScore = Mathf.Round(RaceMaster.instance.DistanceTraveled * 100);
+			float leaderboardScore = Mathf.Round(RaceMaster.instance.DistanceTraveled * 100);
 
-			Debug.Log("SCORE : TO GOOGLE" + ((long)intScore));
+			Debug.Log("SCORE : TO GOOGLE" + ((long)leaderboardScore));
 			if (GameDataContainer.instance.gameType == GameDataContainer.GAME_TYPE.ONE_WAY)
 			{
 
@@ -140,8 +140,8 @@ namespace Assets.Source.UI
 					PlayerPrefs.SetFloat("highscoreoneway", RaceMaster.instance.DistanceTraveled);
 					yourNewHighScoreTitleText.gameObject.SetActive(true);
 					yourScoreTitleText.gameObject.SetActive(false);
-                    GameServicesHelper.SubmitScore(GameConstants.LEADERBOARD_ONE_WAY_BEST_SCORE_ID, (long)intScore);
-					Debug.Log("score sent to Google:"+(long)intScore);
+                    GameServicesHelper.SubmitScore(GameConstants.LEADERBOARD_ONE_WAY_BEST_SCORE_ID, (long)leaderboardScore);
+					Debug.Log("score sent to Google:"+(long)leaderboardScore);
 				} else
 				{
 					yourNewHighScoreTitleText.gameObject.SetActive(false);
@@ -184,8 +184,8 @@ namespace Assets.Source.UI
 					PlayerPrefs.SetFloat("highscoretwoway", RaceMaster.instance.DistanceTraveled);
 					yourNewHighScoreTitleText.gameObject.SetActive(true);
 					yourScoreTitleText.gameObject.SetActive(false);
-                    GameServicesHelper.SubmitScore(GameConstants.LEADERBOARD_TWO_WAY_BEST_SCORE_ID, (long)intScore);
-					Debug.Log("Score sent to Google:"+(long)intScore);
+                    GameServicesHelper.SubmitScore(GameConstants.LEADERBOARD_TWO_WAY_BEST_SCORE_ID, (long)leaderboardScore);
+					Debug.Log("Score sent to Google:"+(long)leaderboardScore);
 				}else
 				{
 					yourNewHighScoreTitleText.gameObject.SetActive(false);
